@@ -91,7 +91,7 @@ public class Enemy : MonoBehaviour {
 	/// Counts one kill per enemy, because isHit is set before anything else and later calls do
 	/// nothing.
 	/// </summary>
-	public void HitMe(){
+	public virtual void HitMe(){
 		if (!isHit) {
 			isHit = true;
 			GameConstants.totalKills++;
@@ -294,10 +294,10 @@ public class Enemy : MonoBehaviour {
 	public Area.AreaType GetType() {
 		return areaType;
 	}
-	public void SetType(Area.AreaType t) {
+	public virtual void SetType(Area.AreaType t) {
 		this.areaType = t;
 	}
-	public void SetArea(Area a) {
+	public virtual void SetArea(Area a) {
 		this._area = a;
 	}
 	public Area GetArea() {
@@ -310,11 +310,11 @@ public class Enemy : MonoBehaviour {
 		return player;
 	}
 	
-	public int GetHealth() {
+	public virtual int GetHealth() {
 		return health;
 	}
 	
-	public void decreaseHealth() {
+	public virtual void decreaseHealth() {
         // Health only goes down before the first hit; a hit enemy keeps its health.
         if (!isHit)
         {
@@ -323,7 +323,7 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	
-	public void SetPathPoints(Vector3[] p) {
+	public virtual void SetPathPoints(Vector3[] p) {
         if (!isHit)
         {
             paths = p;
@@ -333,11 +333,11 @@ public class Enemy : MonoBehaviour {
         }
 	}
 	
-	public void SetPathNo(int pno) {
+	public virtual void SetPathNo(int pno) {
 		this.pathNo_ = pno;
 	}
 	
-	public int GetPathNo() {
+	public virtual int GetPathNo() {
 		return pathNo_;
 	}	
 	

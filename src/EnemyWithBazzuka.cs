@@ -19,7 +19,6 @@ public class EnemyWithBazzuka : Enemy {
 	private float totalKills;
 	public Transform enemyWeapon;
 	public GameObject enemyWeaponSpark;
-	public bool isHit;
 	public float fireRate = 0.1f;
 	private int health = 5;
 	float nextFire;
@@ -66,10 +65,10 @@ public class EnemyWithBazzuka : Enemy {
 	public Area.AreaType GetType() {
 		return areaType;
 	}
-	public void SetType(Area.AreaType t) {
+	public override void SetType(Area.AreaType t) {
 		this.areaType = t;
 	}
-	public void SetArea(Area a) {
+	public override void SetArea(Area a) {
 		this.area = a;
 	}
 	public Area GetArea() {
@@ -82,14 +81,14 @@ public class EnemyWithBazzuka : Enemy {
 		return player;
 	}
 	
-	public int GetHealth() {
+	public override int GetHealth() {
 		return health;
 	}
 	
 	/// <summary>
 	/// Any call counts as a kill at once; health is never reduced.
 	/// </summary>
-	public void decreaseHealth() {
+	public override void decreaseHealth() {
 		if (!isHit) {
 			transform.GetChild (0).animation.Stop ();
 			transform.rigidbody.isKinematic = false;
@@ -98,7 +97,7 @@ public class EnemyWithBazzuka : Enemy {
 	}
 	
 	
-	public void SetPathPoints(Vector3[] p) {
+	public override void SetPathPoints(Vector3[] p) {
 		if (!isHit) {
 			paths = p;
 			gameObject.SetActive (true);
@@ -106,11 +105,11 @@ public class EnemyWithBazzuka : Enemy {
 		}
 	}
 	
-	public void SetPathNo(int pno) {
+	public override void SetPathNo(int pno) {
 		this.pathNo_ = pno;
 	}
 	
-	public int GetPathNo() {
+	public override int GetPathNo() {
 		return pathNo_;
 	}	
 	
@@ -125,7 +124,7 @@ public class EnemyWithBazzuka : Enemy {
 	public void EnableEnemyCamera(){
 		transform.GetChild (1).gameObject.SetActive (true);
 	}
-	public void HitMe(){
+	public override void HitMe(){
 		if (!isHit) {
 			isHit = true;
 			GameConstants.totalKills++;
@@ -179,7 +178,7 @@ public class EnemyWithBazzuka : Enemy {
 				// Each time the timer runs out, the craft switches between warning and firing:
 				// gunners fire for 1 or 2 s, rocket carriers launch one rocket and then rest 2 s.
 				if (shootingTimer.Toggle()) {
-					if(GetType()==Area.AreaType.Enemy){
+					if(GetType()==Area.AreaType.EnemyWithGUN){
 						if(isFireNow){
 							isFiring=false;
 							isFireNow=false;
@@ -216,7 +215,7 @@ public class EnemyWithBazzuka : Enemy {
 					}
 				}
 				
-				if (isFireNow && GetType()==Area.AreaType.Enemy) {
+				if (isFireNow && GetType()==Area.AreaType.EnemyWithGUN) {
 					if (Time.time > nextFire) {
 						nextFire = Time.time + fireRate;
 						audio.Play ();					
@@ -242,6 +241,7 @@ public class EnemyWithBazzuka : Enemy {
 				if (pathPercentage >= 1) {
 					isStartFiring = true;
 					transform.GetChild(0).animation.Play("Idle");
+					Fire ();
 				}
 			}
 		}

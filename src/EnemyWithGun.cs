@@ -19,7 +19,6 @@ public class EnemyWithGun : Enemy {
 	private float totalKills;
 	public Transform enemyWeapon;
 	public GameObject enemyWeaponSpark;
-	public bool isHit;
 	public float fireRate = 0.1f;
 	private int health = 5;
 	float nextFire;
@@ -64,10 +63,10 @@ public class EnemyWithGun : Enemy {
 	public Area.AreaType GetType() {
 		return areaType;
 	}
-	public void SetType(Area.AreaType t) {
+	public override void SetType(Area.AreaType t) {
 		this.areaType = t;
 	}
-	public void SetArea(Area a) {
+	public override void SetArea(Area a) {
 		this.area = a;
 	}
 	public Area GetArea() {
@@ -80,14 +79,14 @@ public class EnemyWithGun : Enemy {
 		return player;
 	}
 	
-	public int GetHealth() {
+	public override int GetHealth() {
 		return health;
 	}
 	
 	/// <summary>
 	/// This counts as a kill right away through HitMe; health is left unchanged.
 	/// </summary>
-	public void decreaseHealth() {
+	public override void decreaseHealth() {
 		if (!isHit) {
 			transform.GetChild (0).animation.Stop ();
 			transform.rigidbody.isKinematic = false;
@@ -96,7 +95,7 @@ public class EnemyWithGun : Enemy {
 	}
 	
 	
-	public void SetPathPoints(Vector3[] p) {
+	public override void SetPathPoints(Vector3[] p) {
 		if (!isHit) {
 			paths = p;
 			gameObject.SetActive (true);
@@ -104,11 +103,11 @@ public class EnemyWithGun : Enemy {
 		}
 	}
 	
-	public void SetPathNo(int pno) {
+	public override void SetPathNo(int pno) {
 		this.pathNo_ = pno;
 	}
 	
-	public int GetPathNo() {
+	public override int GetPathNo() {
 		return pathNo_;
 	}	
 	
@@ -123,7 +122,7 @@ public class EnemyWithGun : Enemy {
 	public void EnableEnemyCamera(){
 		transform.GetChild (1).gameObject.SetActive (true);
 	}
-	public void HitMe(){
+	public override void HitMe(){
 		if (!isHit) {
 			isHit = true;
 			GameConstants.totalKills++;
@@ -174,7 +173,7 @@ public class EnemyWithGun : Enemy {
 				// When the timer runs out the state flips: after the warning comes a 1 to 2 s
 				// burst, then everything stops until Fire is called again.
 				if (shootingTimer.Toggle()) {
-					if(GetType()==Area.AreaType.Enemy){
+					if(GetType()==Area.AreaType.EnemyWithGUN){
 						if(isFireNow){
 							isFiring=false;
 							isFireNow=false;
@@ -209,7 +208,7 @@ public class EnemyWithGun : Enemy {
 					}
 				}
 				
-				if (isFireNow && GetType()==Area.AreaType.Enemy) {
+				if (isFireNow && GetType()==Area.AreaType.EnemyWithGUN) {
 					if (Time.time > nextFire) {
 						// nextFire sets the time between shots to fireRate, 0.1 s, which is about
 						// 10 shots a second.
@@ -235,6 +234,7 @@ public class EnemyWithGun : Enemy {
 				if (pathPercentage >= 1) {
 					isStartFiring = true;
 					transform.GetChild(0).animation.Play("Idle");
+					Fire ();
 				}
 			}
 		}
