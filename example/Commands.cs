@@ -51,7 +51,7 @@ public static class Commands {
 			Send (w);
 			break;
 		case "show":
-			Show (w [1]);
+			Show (string.Join (" ", w.Skip (1)));
 			break;
 		case "pref":
 			Console.WriteLine (w [1] + " = " + PlayerPrefs.GetInt (w [1]));

@@ -236,6 +236,12 @@ namespace UnityEngine {
 			if (m == null) {
 				return false;
 			}
+			ParameterInfo[] parameters = m.GetParameters ();
+			for (int i = 0; i < arguments.Length; i++) {
+				if (arguments [i] is IConvertible && parameters [i].ParameterType.IsPrimitive) {
+					arguments [i] = Convert.ChangeType (arguments [i], parameters [i].ParameterType);
+				}
+			}
 			try {
 				object result = m.Invoke (this, arguments);
 				if (result is IEnumerator) {

@@ -106,7 +106,9 @@ namespace UnityEngine {
 	// pointer is released inside it.
 	public static class GUI {
 		public static GUISkin skin;
-		public static void DrawTexture (Rect position, Texture image) { }
+		// Nothing is drawn; the count of textures asked for is all that is kept.
+		public static int drawn;
+		public static void DrawTexture (Rect position, Texture image) { drawn++; }
 		public static bool Button (Rect position, string text) {
 			return Input.GetMouseButtonUp (0) && position.Contains (new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		}

@@ -27,9 +27,13 @@ public class iTween : MonoBehaviour {
 	// "oncompletetarget", whose method gets the message when the move ends.
 	public static void MoveTo (GameObject target, Hashtable args) { Add (target, "move", args); }
 
-	// Keys "x", "y", "time", "easetype"; a new ScaleTo replaces the one running on the object.
+	// Keys "x", "y", "time", "easetype"; a new ScaleTo replaces the one running on the object,
+	// unless it asks for the same again.
 	public static void ScaleTo (GameObject target, Hashtable args) {
-		foreach (iTween running in target.components.OfType<iTween> ().Where (t => t.kind == "scale")) {
+		foreach (iTween running in target.components.OfType<iTween> ().Where (t => t.kind == "scale" && t.enabled)) {
+			if (running.args.Count == args.Count && args.Keys.Cast<object> ().All (k => Equals (args [k], running.args [k]))) {
+				return;
+			}
 			running.enabled = false;
 			Destroy (running);
 		}
