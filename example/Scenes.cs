@@ -190,7 +190,7 @@ public static class Scenes {
 			member.tag = "Deer";
 			member.GetComponent<Enemy> ().tag = i;
 			member.GetComponent<Enemy> ().currentAnimation_ = Enemy.CurrentAnimation.Walk;
-			Make ("Body", member, 0, 0, 0, typeof(Animation));
+			Make ("RedDeer", Make ("Body", member, 0, 0, 0, typeof(Animation)), 0, 0, 0, typeof(MeshRenderer));
 			herd.deers [i] = member.transform;
 		}
 

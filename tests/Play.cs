@@ -46,8 +46,9 @@ public static class Play {
 	public static bool Active (string name) { return Find (name).activeInHierarchy; }
 
 	// Where the object is on screen, as the player would aim at it.
-	public static string At (string name) {
-		Vector3 p = Camera.main.WorldToScreenPoint (Find (name).transform.position);
+	public static string At (string name) { return At (Find (name).transform.position); }
+	public static string At (Vector3 world) {
+		Vector3 p = Camera.main.WorldToScreenPoint (world);
 		return Math.Round (p.x) + " " + Math.Round (p.y);
 	}
 }
