@@ -219,10 +219,12 @@ public class MenuTests {
 	[Fact]
 	public void WeaponRotatesOneDegreeAFrameAboutY () {
 		Play.Menu ();
+		Play.Find ("Weapon").transform.rotation = Quaternion.Euler (30, 0, 0);
 		Play.Run ("send SceneSwitcher LoadWeaponSelectionScene MainMenu", "wait 0.5");
 		Vector3 angles = Play.Find ("Weapon").transform.eulerAngles;
 		Assert.Equal (25, angles.y, 1);
-		Assert.Equal (0, angles.x + angles.z, 1);
+		Assert.Equal (30, angles.x, 1);
+		Assert.Equal (0, angles.z, 1);
 	}
 
 	[Fact]
