@@ -109,9 +109,9 @@ public static class Commands {
 			return;
 		}
 		Vector3 p = g.transform.position;
-		string line = name + " active=" + g.activeInHierarchy + " position=" + p;
-		if (Camera.main) {
-			Vector3 s = Camera.main.WorldToScreenPoint (p);
+		string line = name + " active=" + g.activeInHierarchy + " position=" + p + " rotation=" + g.transform.eulerAngles + " scale=" + g.transform.localScale;
+		Vector3 s = Camera.main ? Camera.main.WorldToScreenPoint (p) : Vector3.zero;
+		if (s.z > 0) {
 			line += " screen=" + Math.Round (s.x) + " " + Math.Round (s.y);
 		}
 		if (g.GetComponent<TextMesh> () != null) {

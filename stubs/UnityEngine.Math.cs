@@ -83,7 +83,7 @@ namespace UnityEngine {
 		}
 		static float Degrees (double radians) {
 			float d = (float)(radians * Mathf.Rad2Deg) % 360;
-			return d < 0 ? d + 360 : d;
+			return d < 0 ? d + 360 : d + 0f; // + 0 turns -0 into 0
 		}
 		public static Quaternion LookRotation (Vector3 forward) { return LookRotation (forward, Vector3.up); }
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up) {
