@@ -16,10 +16,9 @@ namespace UnityEngine {
 		float level = 1;
 		public float volume { get { return level; } set { level = Mathf.Clamp01 (value); } }
 		public bool isPlaying { get; private set; }
-		public int oneShots { get; private set; }
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }
-		public void PlayOneShot (AudioClip sound) { oneShots++; }
+		public void PlayOneShot (AudioClip sound) { }
 		internal override void OnAwake () {
 			if (playOnAwake && clip) {
 				Play ();

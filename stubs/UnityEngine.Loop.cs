@@ -150,7 +150,7 @@ namespace UnityEngine {
 		public static float deltaTime { get { return Engine.frameTime; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	// The host sets the pointer and the button before a frame; down and up each last one frame.
 	public static class Input {
@@ -203,14 +203,14 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Unknown, LandscapeLeft }
 
 	public static class Screen {
 		public static int width = 960, height = 640;
 		public static ScreenOrientation orientation;
 	}
 
-	public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsEditor, Android }
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 

@@ -89,7 +89,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform> ();
 			Engine.objects.Add (this);
 		}
-		public GameObject () : this ("New Game Object") { }
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
@@ -267,7 +266,7 @@ namespace UnityEngine {
 
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
@@ -291,7 +290,6 @@ namespace UnityEngine {
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }
 		public Transform FindChild (string name) { return children.FirstOrDefault (c => c.name == name); }
-		public IEnumerator GetEnumerator () { return children.GetEnumerator (); }
 
 		public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale (parent.lossyScale, localScale); } }
 		public Quaternion rotation {

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class Collider : Component {
-		public bool enabled = true;
 		internal virtual bool Intersect (Ray ray, out float distance) { distance = 0; return false; }
 		internal Rigidbody attachedRigidbody {
 			get {
@@ -75,7 +74,7 @@ namespace UnityEngine {
 		}
 
 		static Collider[] Colliders () {
-			return Engine.Live ().OfType<Collider> ().Where (c => c.enabled && !c.destroyed).ToArray ();
+			return Engine.Live ().OfType<Collider> ().Where (c => !c.destroyed).ToArray ();
 		}
 
 		// Moves the bodies by their velocity, then tells both objects when two spheres, one of them

@@ -58,7 +58,6 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		Material shared = new Material ();
 		[NonSerialized] bool own;
 		// Each renderer gets its own copy of the material on first use, as in Unity.
