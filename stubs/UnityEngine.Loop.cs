@@ -196,9 +196,7 @@ namespace UnityEngine {
 				message = "OnMouseDrag";
 			}
 			if (touched && message != null) {
-				foreach (MonoBehaviour m in touched.gameObject.components.OfType<MonoBehaviour> ().ToArray ()) {
-					m.Call (message);
-				}
+				touched.gameObject.Call (message);
 			}
 		}
 	}

@@ -142,16 +142,20 @@ namespace UnityEngine {
 			return Engine.objects.Where (g => g.tag == tag && g.activeInHierarchy).ToArray ();
 		}
 
-		// Calls the method of that name on each script of this object; Unity reports a message that
-		// nobody takes.
+		// Unity reports a message that nobody takes.
 		public void SendMessage (string method, object value = null) {
-			bool taken = false;
-			foreach (MonoBehaviour m in components.OfType<MonoBehaviour> ().ToArray ()) {
-				taken |= value == null ? m.Call (method) : m.Call (method, value);
-			}
-			if (!taken) {
+			if (!(value == null ? Call (method) : Call (method, value))) {
 				Debug.Log ("SendMessage " + method + " has no receiver!");
 			}
+		}
+
+		// Calls the method of that name on each script of this object; false when none has it.
+		internal bool Call (string method, params object[] arguments) {
+			bool taken = false;
+			foreach (MonoBehaviour m in components.OfType<MonoBehaviour> ().ToArray ()) {
+				taken |= m.Call (method, arguments);
+			}
+			return taken;
 		}
 
 		internal GameObject CloneInto (Transform parent, Dictionary<Object, Object> copies) {

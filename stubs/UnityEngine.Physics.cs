@@ -115,9 +115,7 @@ namespace UnityEngine {
 
 		static void Send (Collider to, Collider other, string message) {
 			if (to) {
-				foreach (MonoBehaviour m in to.gameObject.components.OfType<MonoBehaviour> ().ToArray ()) {
-					m.Call (message, new Collision { collider = other });
-				}
+				to.gameObject.Call (message, new Collision { collider = other });
 			}
 		}
 	}
