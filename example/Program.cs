@@ -19,6 +19,7 @@ public static class Program {
 		while ((line = Console.ReadLine ()) != null) {
 			Commands.Execute (line);
 		}
+		PlayerPrefs.Save ();
 		return 0;
 	}
 }
