@@ -122,7 +122,7 @@ public class Area : MonoBehaviour {
 				enemyGenerationTimer.SetTimeDuration(Random.Range(timerValueMin,timerValueMax));
 			}
 
-			for(int i=0;i<enemyArray.Count;i++)
+			for(int i=enemyArray.Count-1;i>=0;i--)
 			{
 				GameObject go=(GameObject)enemyArray[i];
 				Enemy enemy=go.GetComponent<Enemy>();

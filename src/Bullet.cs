@@ -155,7 +155,10 @@ public class Bullet : MonoBehaviour
         // Backs the camera 25 units off so the deer and blood effect are in view for the two
         // second wait.
         cam.transform.Translate(0, 0, -25);
-        cam.transform.LookAt(targetEnemy.transform);
+        if (targetEnemy)
+        {
+            cam.transform.LookAt(targetEnemy.transform);
+        }
 
     }
     void OnCollisionEnter(Collision collision)

@@ -30,9 +30,8 @@ public class DeerMovementScript : MonoBehaviour {
         { 
             deer.GetChild(0).animation.Stop ();
             Vector3 pos = movePos[i];
-            // Distance is measured from this object, not the deer, so walk time at 2 units per
-            // second follows that distance.
-            float dist = Vector3.Distance(transform.position, pos);
+            // Walk time is the deer's own distance at 2 units per second.
+            float dist = Vector3.Distance(deer.position, pos);
             float speed = 2;
             float time = dist / speed;
             iTween.MoveTo(deer.gameObject, iTween.Hash("position", pos, "time", time, "easetype", iTween.EaseType.linear));
@@ -55,7 +54,7 @@ public class DeerMovementScript : MonoBehaviour {
             // The Enemy's tag value picks the flee point, so each tag must be a valid fleePoint
             // index.
             Vector3 pos = fleePoint[deer.GetComponent<Enemy>().tag].position;
-            float dist = Vector3.Distance(transform.position, pos);
+            float dist = Vector3.Distance(deer.transform.position, pos);
             float speed = 10;
             float time = dist / speed;
             // Speed 10 gives a 50 unit run a time of 5 seconds; gameOver is sent to the deer

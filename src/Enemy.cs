@@ -33,7 +33,7 @@ public class Enemy : MonoBehaviour {
 	private float pathLength = 20, pointDeviation = 3;
 	private bool wasPaused;
 	bool isBulletHit = false;
-	static Transform deer;
+	Transform deer;
 	Vector3 deerPos;
 	public Enemy.CurrentAnimation currentAnimation_;
 	public int tag;
@@ -42,8 +42,6 @@ public class Enemy : MonoBehaviour {
 	AudioSource headShotSound, bodyShotSound;
 	// Use this for initialization
 	void Start () {
-		// Stored in a static field, so with several enemies alive the last one to start wins and
-		// resumeAnimations only touches that one.
 		deer = transform.GetChild (0);
 		prefab_timer = GameObject.FindGameObjectWithTag ("Timer");
 		weapon = GameObject.Find(GameConstants.SelectedWeaponName + "");
@@ -146,7 +144,8 @@ public class Enemy : MonoBehaviour {
 
 				transform.GetChild (0).animation.Stop ();
 				isBulletHit = true;
-				if (!GameConstants.wasHeadShot) {
+				// Level21 to Level25 have no RedDeer child, so there is no texture to swap.
+				if (!GameConstants.wasHeadShot && transform.GetChild (0).FindChild ("RedDeer") != null) {
 					GameObject redDeer = transform.GetChild (0).FindChild ("RedDeer").gameObject;
 					redDeer.transform.renderer.material.mainTexture = (Texture)Resources.Load ("Images/deerwounded", typeof(Texture));
 					GameConstants.wasHeadShot = false;
@@ -222,16 +221,16 @@ public class Enemy : MonoBehaviour {
                         // hit or kill from counting.
                         isHit = true;
                     }
-                    // wasPaused lets animation speed go back to 1 only once after a pause, not
-                    // every frame.
-                    if (wasPaused)
-                    {
-                        wasPaused = false;
-                        foreach (AnimationState state in transform.GetChild(0).animation)
-                        {
-                            state.speed = 1;
-                        }
-                    }
+            }
+            // wasPaused lets animation speed go back to 1 only once after a pause, not
+            // every frame.
+            if (wasPaused)
+            {
+                wasPaused = false;
+                foreach (AnimationState state in transform.GetChild(0).animation)
+                {
+                    state.speed = 1;
+                }
             }
 			PlaceCharacter();
 		}
@@ -270,8 +269,13 @@ public class Enemy : MonoBehaviour {
 	}
 
 	public static void resumeAnimations(){
-		foreach (AnimationState state in deer.animation) {
-			state.speed = 1;
+		foreach (Enemy enemy in FindObjectsOfType<Enemy> ()) {
+			// The helicopters run their own Start, so they have no deer body.
+			if (enemy.deer != null) {
+				foreach (AnimationState state in enemy.deer.animation) {
+					state.speed = 1;
+				}
+			}
 		}
 	}
 

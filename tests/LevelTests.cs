@@ -61,6 +61,16 @@ public class LevelTests {
 		Play.Run ("wait 0.5");
 		Assert.Equal (at, deer.transform.position);
 		Assert.Equal (0, animation ["RunLoop"].speed);
+		Animation walker = Play.Find ("HerdDeer0").transform.GetChild (0).animation;
+		GameConstants.isGamePaused = false;
+		Play.Run ("wait 0.1");
+		Assert.Equal (1, walker ["Walk"].speed);
+		GameConstants.isGameOver = true;
+		Play.Run ("wait 0.1");
+		Enemy.resumeAnimations ();
+		Assert.Equal (1, walker ["Walk"].speed);
+		Assert.Equal (1, animation ["RunLoop"].speed);
+		GameConstants.isGameOver = false;
 		GameConstants.isGamePaused = GameConstants.isFireEnabled = false;
 		GameConstants.isSlowMotionBullet = true;
 		Play.Run ("wait 0.1");
@@ -119,6 +129,8 @@ public class LevelTests {
 		Assert.Equal ("Death", Deer ().GetAnimation ());
 		Assert.Null (Deer ().transform.GetChild (0).FindChild ("RedDeer").renderer.material.mainTexture);
 		Enemy walker = Play.Get<Enemy> ("HerdDeer0");
+		Object.Destroy (walker.transform.GetChild (0).FindChild ("RedDeer").gameObject);
+		Play.Run ("wait 0.1");
 		walker.HitMe ();
 		Play.Run ("wait 0.6");
 		Assert.Equal ("Death", walker.GetAnimation ());
@@ -207,7 +219,7 @@ public class LevelTests {
 	[Fact]
 	public void HerdWalksToItsPlacesAndRunsToFleePointsThreeSecondsAfterTheAlarm () {
 		Play.Level ();
-		Play.Run ("wait 2.5");
+		Play.Run ("wait 3.5");
 		Assert.Equal (new Vector3 (-4, 0, 40), Play.Find ("HerdDeer0").transform.position);
 		Play.Run ("send Herd startDeerRunning", "wait 2.9");
 		Assert.Equal (new Vector3 (4, 0, 40), Play.Find ("HerdDeer1").transform.position);
