@@ -48,7 +48,7 @@ public class EnemyWithBazzuka : Enemy {
 		audio_helihit.volume = 2;
 		audio_helihit.rolloffMode = AudioRolloffMode.Linear;
 		prefab_timer = GameObject.FindGameObjectWithTag ("Timer");
-		weapon = GameObject.Find (GameConstants.SelectedWeaponName + "");
+		weapon = GameObject.Find (GameConstants.SelectedWeaponName);
 		warningSign = transform.GetChild (0).FindChild ("Sign").gameObject;
 		bodyParticles = GetComponentsInChildren<Rigidbody> ();
 		col = GetComponentsInChildren<SphereCollider> ();
@@ -133,8 +133,8 @@ public class EnemyWithBazzuka : Enemy {
 			player.SetTotalKills (GameConstants.totalKills);
 			// Physics turns on for every body part and the sphere colliders are removed, so the
 			// wreck falls and cannot be hit again.
-			for (int i = bodyParticles.Length, j = 0; j < i; j++) {
-				bodyParticles [j].rigidbody.isKinematic = false;
+			for (int i = 0; i < bodyParticles.Length; i++) {
+				bodyParticles [i].rigidbody.isKinematic = false;
 			}
 			for (int i = 0; i < col.Length; i++) {
 				Destroy (col [i]);

@@ -47,7 +47,7 @@ public class EnemyWithGun : Enemy {
 		audio_helihit.volume = 2;
 		audio_helihit.rolloffMode = AudioRolloffMode.Linear;
 		prefab_timer = GameObject.FindGameObjectWithTag ("Timer");
-		weapon = GameObject.Find (GameConstants.SelectedWeaponName + "");
+		weapon = GameObject.Find (GameConstants.SelectedWeaponName);
 		warningSign = transform.GetChild (0).FindChild ("Sign").gameObject;
 		components = GetComponentsInChildren<Rigidbody> ();
 		colliders = GetComponentsInChildren<SphereCollider> ();
@@ -131,8 +131,8 @@ public class EnemyWithGun : Enemy {
 			player.SetTotalKills (GameConstants.totalKills);
 			// Turning on physics and removing the colliders lets the wreck fall and blocks repeat
 			// hits.
-			for (int i = components.Length, j = 0; j < i; j++) {
-				components [j].rigidbody.isKinematic = false;
+			for (int i = 0; i < components.Length; i++) {
+				components [i].rigidbody.isKinematic = false;
 			}
 			for (int i = 0; i < colliders.Length; i++) {
 				Destroy (colliders [i]);
