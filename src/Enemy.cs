@@ -44,7 +44,7 @@ public class Enemy : MonoBehaviour {
 	void Start () {
 		deer = transform.GetChild (0);
 		prefab_timer = GameObject.FindGameObjectWithTag ("Timer");
-		weapon = GameObject.Find(GameConstants.SelectedWeaponName + "");
+		weapon = GameObject.Find(GameConstants.SelectedWeaponName);
 		player = weapon.GetComponent<FPS>();
 		bodyParticles = GetComponentsInChildren<Rigidbody>();
 		col = GetComponentsInChildren<SphereCollider>();
